@@ -1245,7 +1245,7 @@ public class MainMenuScript : MonoBehaviour
             PurchaseCar_text.SetActive(false);
         }
 
-        if (PlayerPrefs.GetInt("Removed") == 1)
+        if (PlayerPrefs.GetInt("AdsRemoved") == 1)
         {
             RemoveAds_btn.GetComponent<Image>().enabled = false;
             RemoveAds_text.SetActive(false);
