@@ -28,7 +28,7 @@ public static class Commands
         }
         catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is TargetParameterCountException)
         {
-            Console.WriteLine(e.Message);
+            Console.WriteLine(e is IndexOutOfRangeException ? Help : e.Message);
         }
         catch (TargetInvocationException e)
         {
