@@ -124,7 +124,7 @@ public static class Commands
                 Console.WriteLine("  " + seen);
         }
         else if (value is Material material)
-            Console.WriteLine(path + ": texture " + material.mainTexture);
+            Console.WriteLine(path + ": texture " + ((object)material.mainTexture ?? "none"));
         else if (value is IEnumerable list && !(value is string))
             Console.WriteLine(path + ": " + string.Join(", ", list.Cast<object>()));
         else

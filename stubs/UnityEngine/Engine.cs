@@ -281,7 +281,7 @@ namespace UnityEngine
                     if (!misses && near >= 0 && near <= far && near <= maxDistance && near < best)
                     {
                         best = near;
-                        hit = new RaycastHit { collider = collider, distance = near };
+                        hit = new RaycastHit { collider = collider };
                     }
                 }
             return hit.collider != null;
