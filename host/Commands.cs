@@ -103,8 +103,9 @@ public static class Commands
         return member is FieldInfo field ? field.GetValue(owner) : ((PropertyInfo)member).GetValue(owner);
     }
 
-    public static GameObject Find(string path) =>
-        Resolve(path) as GameObject ?? (Resolve(path) as Component)?.gameObject ?? throw new ArgumentException(path + " is not an object");
+    public static GameObject Find(string path) => ObjectOf(Resolve(path)) ?? throw new ArgumentException(path + " is not an object");
+
+    static GameObject ObjectOf(object value) => value as GameObject ?? (value as Component)?.gameObject;
 
     static Type FindType(string name) =>
         typeof(Engine).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && t.IsPublic) ?? throw new ArgumentException("no script " + name);
@@ -116,7 +117,7 @@ public static class Commands
     static void Show(string path)
     {
         object value = Resolve(path);
-        GameObject go = value as GameObject ?? (value as Component)?.gameObject;
+        GameObject go = ObjectOf(value);
         if (go != null)
         {
             Console.WriteLine(go.name + (go.activeInHierarchy ? ": shown" : ": hidden"));
