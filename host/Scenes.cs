@@ -59,7 +59,8 @@ public static class Scenes
         Fill(game);
         Show(game, "Star_panel", "objectiveElements", "loadingPanel");
 
-        GameObject player = Tagged("Player"), bigCollider = Tagged("BigCollider");
+        Tagged("Player");
+        Tagged("BigCollider");
         GameObject radio = Tagged("radio");
         new GameObject("Radio_On").transform.parent = radio.transform;
         Hidden("Radio_Off").transform.parent = radio.transform;

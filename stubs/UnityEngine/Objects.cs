@@ -9,8 +9,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        string ownName;
-        public virtual string name { get => ownName; set => ownName = value; }
+        public virtual string name { get; set; }
         internal bool destroyed;
 
         /// <summary>Carried out at the end of the frame.</summary>
@@ -60,7 +59,7 @@ namespace UnityEngine
         {
             bool was = activeInHierarchy;
             activeSelf = value;
-            if (!was && activeInHierarchy)
+            if (!was && activeInHierarchy && !Engine.building)
                 Engine.Wake(this);
         }
 
