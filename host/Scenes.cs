@@ -33,7 +33,9 @@ public static class Scenes
         menu.vehicleNames = new[] { "Brown Horse", "White Horse", "Black Horse", "Grey Horse", "Big Horse" };
         menu.vehiclePrices = new[] { "0", "500", "1000", "1500", "2500" };
         Fill(menu);
-        Show(menu, "RemoveAds_text", "PurchaseCar_text", "playScreenCanvas", "loadingScrenCanvas", "LevelLocks", "Twirls_Locks");
+        Show(menu, "RemoveAds_text", "PurchaseCar_text", "BuyButton_BigHorse", "playScreenCanvas", "loadingScrenCanvas", "LevelLocks", "Twirls_Locks");
+        menu.musicSource.clip = menu.bgMusic;
+        menu.musicSource.Play();
         menu.soundOnOff[0].SetActive(true);
         menu.musicOnOff[0].SetActive(true);
 
@@ -58,6 +60,7 @@ public static class Scenes
         game.Horse_Cart = new[] { horse.gameObject, bigHorse.gameObject };
         Fill(game);
         Show(game, "Star_panel", "objectiveElements", "loadingPanel");
+        game.bgMusic.Play();
 
         Tagged("Player");
         Tagged("BigCollider");
@@ -75,8 +78,12 @@ public static class Scenes
         Fill(Trigger<FootStep_Sound>("FootStep"));
 
         // Four gems, the manager that counts them and the gift button they open.
+        Generating_ButtonOn giftButton = Trigger<Generating_ButtonOn>("GiftButtonTrigger");
+        Fill(giftButton);
+        giftButton.gameObject.SetActive(false);
         DiamondManager_Script gems = Make<DiamondManager_Script>("DiamondManager");
         gems.No_Of_Items = 4;
+        gems.Gift_GeneratorTrigger = new[] { giftButton.gameObject, Hidden("Gift_GeneratorTrigger1") };
         Fill(gems);
         Show(gems, "Obj_ToOff");
         for (int i = 0; i < gems.No_Of_Items; i++)
@@ -86,7 +93,6 @@ public static class Scenes
             Fill(gem);
             Show(gem, "Diamond_Mesh", "Shine_Effect");
         }
-        Fill(Trigger<Generating_ButtonOn>("GiftButtonTrigger"));
 
         // The smith, who takes the gift and walks to the sacks.
         GameObject smith = Tagged("Smith");
@@ -197,7 +203,8 @@ public static class Scenes
 
     /// <summary>
     /// Fills each reference the scene leaves empty with a plain object named after the field, and
-    /// each array with six (Stars with three, starsCanvas with fifteen). A GameObject starts hidden.
+    /// each array with six (Stars with three, starsCanvas with fifteen, a level's textures with one a
+    /// level). A GameObject starts hidden.
     /// </summary>
     static void Fill(Component script)
     {
@@ -208,7 +215,8 @@ public static class Scenes
                 continue;
             if (type.IsArray)
             {
-                Array items = Array.CreateInstance(type.GetElementType(), field.Name == "Stars" ? 3 : field.Name == "starsCanvas" ? 15 : 6);
+                Array items = Array.CreateInstance(type.GetElementType(), field.Name == "Stars" ? 3 : field.Name == "starsCanvas" ? 15
+                    : field.Name == "selectedTextures" || field.Name == "ModeTextures" ? Levels : 6);
                 for (int i = 0; i < items.Length; i++)
                     items.SetValue(Plain(type.GetElementType(), field.Name + i), i);
                 field.SetValue(script, items);

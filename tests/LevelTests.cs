@@ -198,6 +198,7 @@ public class LevelTests : Play
     {
         Launch(3);
         AudioSource music = Get<AudioSource>("GameControllerScript.bgMusic");
+        Assert.True(music.isPlaying);
         Do("click GameControllerScript PlayMusic");
         Assert.True(Shown("Radio_Off"));
         Assert.False(Shown("Radio_On"));
@@ -237,10 +238,10 @@ public class LevelTests : Play
         Assert.False(Exists("Gem0"));
 
         Do("enter Gem1 Player", "wait 0.02", "enter Gem2 Player", "wait 0.02");
-        Assert.False(Shown("Gift_GeneratorTrigger0"));
+        Assert.False(Shown("GiftButtonTrigger"));
         Do("enter Gem3 Player", "wait 0.02");
         Assert.True(Shown("SingleObj_ToActivate3"));
-        Assert.True(Shown("Gift_GeneratorTrigger0"));
+        Assert.True(Shown("GiftButtonTrigger"));
         Assert.True(Shown("Gift_GeneratorTrigger1"));
     }
 
@@ -248,13 +249,6 @@ public class LevelTests : Play
     public void GiftButtonShowsWhileThePlayerIsInsideAndGiftsNeedEveryGem()
     {
         Launch(3);
-        Do("enter GiftButtonTrigger BigCollider");
-        Assert.False(Shown("Generate_GiftBtn"));
-        Do("enter GiftButtonTrigger Player");
-        Assert.True(Shown("Generate_GiftBtn"));
-        Do("exit GiftButtonTrigger Player");
-        Assert.False(Shown("Generate_GiftBtn"));
-
         Do("click DiamondManager_Script Generate_Gifts");
         Assert.True(Get<Cutscene>("DiamondManager_Script.Cutscene_3rdText").Playing);
         Assert.Equal(1, Get<AudioSource>("DiamondManager_Script.Source").oneShots);
@@ -262,6 +256,12 @@ public class LevelTests : Play
         Assert.True(Shown("Obj_ToOff0"));
         for (int i = 0; i < 4; i++)
             Do("enter Gem" + i + " Player", "wait 0.02");
+        Do("enter GiftButtonTrigger BigCollider");
+        Assert.False(Shown("Generate_GiftBtn"));
+        Do("enter GiftButtonTrigger Player");
+        Assert.True(Shown("Generate_GiftBtn"));
+        Do("exit GiftButtonTrigger Player");
+        Assert.False(Shown("Generate_GiftBtn"));
         Do("click DiamondManager_Script Generate_Gifts");
         Assert.True(Shown("Gifts0"));
         Assert.True(Shown("Gifts5"));

@@ -52,6 +52,7 @@ public class MainMenuTests : Play
         Assert.Equal(1, AudioListener.volume);
 
         AudioSource music = Get<AudioSource>("MainMenuScript.musicSource");
+        Assert.True(music.isPlaying);
         Do("click MainMenuScript switchMusicStatus");
         Assert.Equal(1, Saved("Music"));
         Assert.True(Shown("musicOnOff1"));
@@ -116,11 +117,11 @@ public class MainMenuTests : Play
         Do("wait 0.2");
         Assert.False(Shown("info_text1"));
 
-        Do("click MainMenuScript selectLevel 2");
-        Assert.True(Shown("selectedTextures2"));
-        Assert.True(Shown("ModeTextures2"));
+        Do("click MainMenuScript selectLevel 19");
+        Assert.True(Shown("selectedTextures19"));
+        Assert.True(Shown("ModeTextures19"));
         Do("click MainMenuScript levelScreenOption 0");
-        Assert.Equal(3, Saved("LoadLevel"));
+        Assert.Equal(20, Saved("LoadLevel"));
         Assert.True(Shown("Horse_Canvas"));
         Assert.False(Shown("levelScreenCanvas"));
         Assert.True(Get<Animator>("MainMenuScript.Anim").GetBool("MoveTowards"));
@@ -131,13 +132,13 @@ public class MainMenuTests : Play
         Do("click MainMenuScript levelScreenOption 7");
         Assert.True(Shown("playScreenCanvas"));
         Assert.True(Shown("ModeTextures0"));
-        Assert.False(Shown("selectedTextures2"));
+        Assert.False(Shown("selectedTextures19"));
 
         Do("click MainMenuScript PlayEnable_Function", "click MainMenuScript PlayDisable_Function", "click MainMenuScript levelScreenOption 0");
         Assert.True(Shown("info_text1"));
         Save("LoadLevel", 0);
         Do("click MainMenuScript PlayEnable_Function", "click MainMenuScript levelScreenOption 0");
-        Assert.Equal(3, Saved("LoadLevel"));
+        Assert.Equal(20, Saved("LoadLevel"));
     }
 
     [Fact]
@@ -249,6 +250,7 @@ public class MainMenuTests : Play
         Assert.False(Commands.Find("RemoveAds_btn").GetComponent<Image>().enabled);
         Assert.False(Shown("RemoveAds_text"));
 
+        Assert.True(Shown("BuyButton_BigHorse"));
         Do("click MainMenuScript Purchase_BigHorse");
         Assert.Equal(1, Saved("BigHorse"));
         Assert.True(Shown("PlayButton_BigHorse"));
