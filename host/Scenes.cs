@@ -215,8 +215,8 @@ public static class Scenes
                 continue;
             if (type.IsArray)
             {
-                Array items = Array.CreateInstance(type.GetElementType(), field.Name == "Stars" ? 3 : field.Name == "starsCanvas" ? 15
-                    : field.Name == "selectedTextures" || field.Name == "ModeTextures" ? Levels : 6);
+                int count = field.Name switch { "Stars" => 3, "starsCanvas" => 15, "selectedTextures" or "ModeTextures" => Levels, _ => 6 };
+                Array items = Array.CreateInstance(type.GetElementType(), count);
                 for (int i = 0; i < items.Length; i++)
                     items.SetValue(Plain(type.GetElementType(), field.Name + i), i);
                 field.SetValue(script, items);
