@@ -31,11 +31,11 @@ public class DiamondManager_Script : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Diamond_Script.Diamond_triggered)
+        if (Diamond_Script.Diamond_triggered > 0)
         {
             count = count + 1;
-            // Cleared after counting so each pickup adds exactly one.
-            Diamond_Script.Diamond_triggered = false;
+            // Taken off after counting so each pickup adds exactly one.
+            Diamond_Script.Diamond_triggered = Diamond_Script.Diamond_triggered - 1;
             Diamond_Count.text = count.ToString();
             Diamond_img.Play();
         }

@@ -5,10 +5,9 @@ public class Diamond_Script : MonoBehaviour
     public GameObject Diamond_Mesh;
     public BoxCollider Diamond_Collider;
     /// <summary>
-    /// Shared by every gem. The manager clears it each frame, so two pickups in the same frame
-    /// count once.
+    /// Shared by every gem: the pickups the manager has not counted yet. It counts one a frame.
     /// </summary>
-    public static bool Diamond_triggered;
+    public static int Diamond_triggered;
     public GameObject Shine_Effect;
     public GameObject Glitter_Effect;
 
@@ -38,7 +37,7 @@ public class Diamond_Script : MonoBehaviour
             Diamond_Mesh.SetActive(false);
             // Disabled so the player can't retrigger the gem during the one-second delay.
             Diamond_Collider.enabled = false;
-            Diamond_triggered = true;
+            Diamond_triggered = Diamond_triggered + 1;
             Shine_Effect.SetActive(false);
             Glitter_Effect.SetActive(true);
             Source.PlayOneShot(Clip);

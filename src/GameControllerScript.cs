@@ -38,6 +38,7 @@ public class GameControllerScript : MonoBehaviour
 	public TimerScript TimeManager;
 	public GameObject Mobile_Joystick;
 	bool music_bg = false;
+	float timeScaleBeforePause = 1.0f;
 	[Header("Horse_Cart")]
 
 	public GameObject[] Horse_Cart;
@@ -437,11 +438,12 @@ public class GameControllerScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stores the build index minus 5, capped at 5. Example: clearing index 8 stores 3.
+	/// Stores the build index minus 5, capped at 5, only when that is more than is stored. Example:
+	/// clearing index 8 stores 3.
 	/// </summary>
 	public void LevelClear_TwirlMode()
 	{
-		if (PlayerPrefs.GetInt("TwirlsMode") <= Application.loadedLevel)
+		if (PlayerPrefs.GetInt("TwirlsMode") < Application.loadedLevel - 5)
 		{
 			PlayerPrefs.SetInt("TwirlsMode", Application.loadedLevel - 5);
 		}
@@ -466,7 +468,7 @@ public class GameControllerScript : MonoBehaviour
 	/// </summary>
 	public void LevelClear_BumpyCurvesMode()
 	{
-		if (PlayerPrefs.GetInt("BumpyCurvesMode") <= Application.loadedLevel)
+		if (PlayerPrefs.GetInt("BumpyCurvesMode") < Application.loadedLevel - 10)
 		{
 			PlayerPrefs.SetInt("BumpyCurvesMode", Application.loadedLevel - 10);
 		}
@@ -491,7 +493,7 @@ public class GameControllerScript : MonoBehaviour
 	/// </summary>
 	public void LevelClear_ZigZagMode()
 	{
-		if (PlayerPrefs.GetInt("ZigZagMode") <= Application.loadedLevel)
+		if (PlayerPrefs.GetInt("ZigZagMode") < Application.loadedLevel - 15)
 		{
 			PlayerPrefs.SetInt("ZigZagMode", Application.loadedLevel - 15);
 		}
@@ -543,12 +545,12 @@ public class GameControllerScript : MonoBehaviour
 
 	/// <summary>
 	/// 0 loads build index 0, 1 restarts this scene, 2 resumes, and 3 loads the next build index.
-	/// Volume is restored first because pausing muted it.
+	/// Volume is restored to what the settings allow first because pausing muted it.
 	/// </summary>
 	public void pauseElements(int action)
 	{
 		Button_Click();
-		AudioListener.volume = 1.0f;
+		AudioListener.volume = (PlayerPrefs.GetInt("Music") == 1 || PlayerPrefs.GetInt("Sound") == 1) ? 0.0f : 1.0f;
 		switch (action)
 		{
 			case 0:
@@ -567,6 +569,7 @@ public class GameControllerScript : MonoBehaviour
 			//resume
 			case 2:
 				{
+					CancelInvoke("PauseDelay");
 					Time.timeScale = 1;
 					Mobile_Joystick.GetComponent<Image>().enabled = true;
 					pauseDialogue.SetActive(false);
@@ -594,7 +597,7 @@ public class GameControllerScript : MonoBehaviour
 	/// </summary>
 	public void levelClearMenu(int action)
 	{
-		AudioListener.volume = 1.0f;
+		AudioListener.volume = (PlayerPrefs.GetInt("Music") == 1 || PlayerPrefs.GetInt("Sound") == 1) ? 0.0f : 1.0f;
 		Button_Click();
 		switch (action)
 		{
@@ -651,7 +654,7 @@ public class GameControllerScript : MonoBehaviour
 	/// </summary>
 	public void gameOverMenu(int action)
 	{
-		AudioListener.volume = 1.0f;
+		AudioListener.volume = (PlayerPrefs.GetInt("Music") == 1 || PlayerPrefs.GetInt("Sound") == 1) ? 0.0f : 1.0f;
 		Button_Click();
 		switch (action)
 		{
@@ -740,14 +743,17 @@ public class GameControllerScript : MonoBehaviour
 
 
 	/// <summary>
-	/// Returning to the app always sets timeScale to 1, whatever state the game is in.
+	/// Returning to the app puts back the timeScale it left with, so a frozen menu stays frozen.
 	/// </summary>
 	void OnApplicationPause(bool isPause) {
 
 		if (isPause)
+		{
+			timeScaleBeforePause = Time.timeScale;
 			Time.timeScale = 0.0f;
+		}
 		else
-			Time.timeScale = 1.0f;
+			Time.timeScale = timeScaleBeforePause;
 
 	}
 

@@ -29,7 +29,8 @@ public class GiftManger_Script : MonoBehaviour
         {
           
                    // Delay is looked up by name, so renaming it breaks this call silently; the
-                   // hand-over runs half a second after the big collider enters.
+                   // hand-over runs once, half a second after the big collider last enters.
+                   CancelInvoke("Delay");
                    Invoke("Delay", 0.5f);
    
 

@@ -984,7 +984,6 @@ public class MainMenuScript : MonoBehaviour
                 vehicleSelectionCanvas.SetActive(false);
                 playScreenCanvas.SetActive(false);
                 Vehicles_obj.SetActive(false);
-                buttonClick();
                 break;
 
             case 1:
@@ -1190,7 +1189,7 @@ public class MainMenuScript : MonoBehaviour
     /// </summary>
     void Start()
     {
-        PlayerPrefs.SetInt("GDPRConsent",1);
+        if (!PlayerPrefs.HasKey("GDPRConsent")) PlayerPrefs.SetInt("GDPRConsent",1);
         // The loading canvas stays up for one second, then startPanel hides it.
         Invoke("startPanel",1);
         UpdateBuy_PlayButtonBigHorse();
@@ -1200,7 +1199,8 @@ public class MainMenuScript : MonoBehaviour
         // The selection always starts at index 0, while "CounterValue" keeps the last index for
         // the check below.
         vehicleCounter = 0;
-        AudioListener.volume = 1;
+        // Turning sound or music off mutes the listener, as switchSoundStatus and switchMusicStatus do.
+        AudioListener.volume = (PlayerPrefs.GetInt("Sound") == OFF || PlayerPrefs.GetInt("Music") == OFF) ? 0 : 1;
         if (!PlayerPrefs.HasKey("FirstTime"))
         {
             PlayerPrefs.SetInt("FirstTime", 1);

@@ -48,7 +48,7 @@ public class Sack_Manager : MonoBehaviour
         {
             Barallel[Counter].transform.parent = Parent_pos[Counter].transform;
             Barallel[Counter].transform.position = new Vector3(Parent_pos[Counter].position.x, Parent_pos[Counter].position.y, Parent_pos[Counter].position.z);
-            Barallel[Counter].transform.rotation = Quaternion.Euler(Parent_pos[Counter].rotation.x, Parent_pos[Counter].rotation.y, Parent_pos[Counter].rotation.z);
+            Barallel[Counter].transform.rotation = Parent_pos[Counter].rotation;
         }
     }
 
@@ -130,7 +130,7 @@ public class Sack_Manager : MonoBehaviour
         Barallel[Counter].AddComponent<Rigidbody>().velocity = Projectile.TransformDirection(Vector3.forward * 2);
         Barallel[Counter].transform.parent = Parent_pos[Counter].transform;
         Barallel[Counter].transform.position = new Vector3(Parent_pos[Counter].position.x, Parent_pos[Counter].position.y, Parent_pos[Counter].position.z);
-        Barallel[Counter].transform.rotation = Quaternion.Euler(Parent_pos[Counter].rotation.x, Parent_pos[Counter].rotation.y, Parent_pos[Counter].rotation.z);
+        Barallel[Counter].transform.rotation = Parent_pos[Counter].rotation;
         Destroy(Barallel[Counter].GetComponent<Rigidbody>());
         Counter = Counter + 1;
         // When the fourth sack is in, the loading triggers and place button turn off. The mount

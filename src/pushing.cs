@@ -20,11 +20,12 @@ public class pushing : MonoBehaviour
         fill_image.fillAmount -= 0.01f;
     }
     /// <summary>
-    /// Boosts speed to movementS3 for 7 s. Each call schedules its own reset to movementS2.
+    /// Boosts speed to movementS3 for 7 s from the last call, then resets it to movementS2.
     /// </summary>
     public void Incresing_Speed()
     {
         Animal_ManagerScript.groundSpeed = Animal_ManagerScript.movementS3;
+        CancelInvoke("Delay");
         Invoke("Delay", 7);
     }
     void Delay() {

@@ -52,6 +52,8 @@ public class LevelTests : Play
         Assert.Equal(1, Time.timeScale);
         Do("wait 0.15");
         Assert.Equal(0, Time.timeScale);
+        Do("background on", "background off");
+        Assert.Equal(0, Time.timeScale);
         Do("click GameControllerScript pauseElements 2");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Shown("pauseDialogue"));
@@ -61,6 +63,9 @@ public class LevelTests : Play
         Save("AdsRemoved", 1);
         Do("click GameControllerScript pauseGame");
         Assert.Single(The<AdsManager>().Asked);
+        Save("Sound", 1);
+        Do("wait 0.3", "click GameControllerScript pauseElements 2");
+        Assert.Equal(0, AudioListener.volume);
     }
 
     [Theory]
@@ -147,13 +152,17 @@ public class LevelTests : Play
     }
 
     [Theory]
-    [InlineData("LevelClear_TwirlMode", 8, "TwirlsMode", 3)]
-    [InlineData("LevelClear_TwirlMode", 12, "TwirlsMode", 5)]
-    [InlineData("LevelClear_BumpyCurvesMode", 13, "BumpyCurvesMode", 3)]
-    [InlineData("LevelClear_ZigZagMode", 18, "ZigZagMode", 3)]
-    [InlineData("LevelClear_EndlessMode", 18, "ZigZagMode", 0)]
-    public void ModeClearsStoreTheirOwnProgress(string clear, int level, string key, int stored)
+    [InlineData("LevelClear_TwirlMode", 8, "TwirlsMode", 0, 3)]
+    [InlineData("LevelClear_TwirlMode", 12, "TwirlsMode", 0, 5)]
+    [InlineData("LevelClear_TwirlMode", 7, "TwirlsMode", 4, 4)]
+    [InlineData("LevelClear_BumpyCurvesMode", 13, "BumpyCurvesMode", 0, 3)]
+    [InlineData("LevelClear_BumpyCurvesMode", 12, "BumpyCurvesMode", 4, 4)]
+    [InlineData("LevelClear_ZigZagMode", 18, "ZigZagMode", 0, 3)]
+    [InlineData("LevelClear_ZigZagMode", 17, "ZigZagMode", 4, 4)]
+    [InlineData("LevelClear_EndlessMode", 18, "ZigZagMode", 0, 0)]
+    public void ModeClearsStoreTheirOwnProgress(string clear, int level, string key, int before, int stored)
     {
+        Save(key, before);
         Launch(level);
         Do("click GameControllerScript " + clear, "wait 0.6");
         Assert.Equal(stored, Saved(key));
@@ -237,7 +246,9 @@ public class LevelTests : Play
         Do("wait 0.15");
         Assert.False(Exists("Gem0"));
 
-        Do("enter Gem1 Player", "wait 0.02", "enter Gem2 Player", "wait 0.02");
+        Do("enter Gem1 Player", "enter Gem2 Player", "wait 0.05");
+        Assert.Equal("3", Get<Text>("DiamondManager_Script.Diamond_Count").text);
+        Assert.True(Shown("SingleObj_ToActivate1"));
         Assert.False(Shown("GiftButtonTrigger"));
         Do("enter Gem3 Player", "wait 0.02");
         Assert.True(Shown("SingleObj_ToActivate3"));
@@ -299,6 +310,8 @@ public class LevelTests : Play
     {
         Launch(3);
         Sack_Manager sacks = The<Sack_Manager>();
+        foreach (Transform slot in sacks.Parent_pos)
+            slot.rotation = Quaternion.Euler(0, 90, 0);
         Do("enter PlaceTrigger Smith");
         Assert.False(Shown("Place_btn"));
         for (int sack = 0; sack < 4; sack++)
@@ -316,6 +329,7 @@ public class LevelTests : Play
             Assert.Equal(sack + 1, sacks.Counter);
             Assert.Equal(sacks.Parent_pos[sack].position.x, sacks.Barallel[sack].transform.position.x);
             Assert.Same(sacks.Parent_pos[sack], sacks.Barallel[sack].transform.parent);
+            Assert.Equal(sacks.Parent_pos[sack].rotation, sacks.Barallel[sack].transform.rotation);
             Assert.Null(sacks.Barallel[sack].GetComponent<Rigidbody>());
             Assert.Equal(sack < 3, sacks.RingOutline[sack + 1].activeSelf);
         }
@@ -325,6 +339,7 @@ public class LevelTests : Play
         Do("hit SackManager Player");
         Assert.Same(sacks.Parent_pos[4], sacks.Barallel[4].transform.parent);
         Assert.Equal(4, sacks.Barallel[4].transform.position.x);
+        Assert.Equal(sacks.Parent_pos[4].rotation, sacks.Barallel[4].transform.rotation);
     }
 
     [Fact]

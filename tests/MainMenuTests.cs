@@ -17,12 +17,12 @@ public class MainMenuTests : Play
         Assert.True(Shown("loadingScrenCanvas"));
         Do("wait 0.2");
         Assert.False(Shown("loadingScrenCanvas"));
-        Do("click MainMenuScript Decline_function");
-        Assert.Equal(0, Saved("GDPRConsent"));
         Do("click MainMenuScript Accept_function");
         Assert.Equal(1, Saved("GDPRConsent"));
         Assert.True(Shown("playScreenCanvas"));
         Assert.False(Shown("GDPR_Canvas"));
+        Do("click MainMenuScript Decline_function");
+        Assert.Equal(0, Saved("GDPRConsent"));
 
         Do("click MainMenuScript RemoveAds", "click MainMenuScript PurchaseHorses", "click MainMenuScript switchSoundStatus",
             "click MainMenuScript carSelectionOptions 2");
@@ -30,6 +30,8 @@ public class MainMenuTests : Play
         Assert.True(Shown("MainMenu_canvas"));
         Assert.False(Shown("GDPR_Canvas"));
         Assert.Equal(1, Get<int>("MainMenuScript.soundStatus"));
+        Assert.Equal(0, AudioListener.volume);
+        Assert.Equal(0, Saved("GDPRConsent"));
         Assert.True(Shown("HorseObj3"));
         Assert.False(Shown("HorseObj0"));
         Assert.False(Shown("RemoveAds_text"));

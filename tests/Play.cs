@@ -17,7 +17,7 @@ public abstract class Play : IDisposable
     protected Play()
     {
         PlayerPrefs.FilePath = prefs;
-        Diamond_Script.Diamond_triggered = false;
+        Diamond_Script.Diamond_triggered = 0;
     }
 
     public void Dispose() => File.Delete(prefs);

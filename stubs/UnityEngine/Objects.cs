@@ -101,6 +101,9 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) =>
             Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, due = Engine.clock + time });
 
+        /// <summary>Drops this script's pending calls of the named method.</summary>
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
+
         /// <summary>Runs to the first yield now, then one step each frame.</summary>
         public void StartCoroutine(IEnumerator routine)
         {
