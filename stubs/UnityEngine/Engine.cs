@@ -97,8 +97,8 @@ namespace UnityEngine
 
             foreach (Invocation call in invokes.Where(i => i.due <= clock + 1e-6).OrderBy(i => i.due).ToList())
             {
-                invokes.Remove(call);
-                if (!call.target.destroyed)
+                // A call cancelled by an earlier one this frame is no longer in the list.
+                if (invokes.Remove(call) && !call.target.destroyed)
                     Call(call.target, call.method);
             }
             foreach (var (owner, routine) in coroutines.ToList())
