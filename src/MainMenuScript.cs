@@ -347,7 +347,7 @@ public class MainMenuScript : MonoBehaviour
         if (PlayerPrefs.GetInt("Sound") == ON)
         {
             PlayerPrefs.SetInt("Sound", OFF);
-            soundStatus = 1;
+            soundStatus = OFF;
             soundOnOff[OFF].SetActive(true);
             soundOnOff[ON].SetActive(false);
             AudioListener.volume = 0f;
@@ -355,7 +355,7 @@ public class MainMenuScript : MonoBehaviour
         else
         {
             PlayerPrefs.SetInt("Sound", ON);
-            soundStatus = 0;
+            soundStatus = ON;
             soundOnOff[OFF].SetActive(false);
             soundOnOff[ON].SetActive(true);
             // The click is played only after the volume is restored below it. While the volume is
@@ -371,7 +371,7 @@ public class MainMenuScript : MonoBehaviour
         if (PlayerPrefs.GetInt("Music") == ON)
         {
             PlayerPrefs.SetInt("Music", OFF);
-            musicStatus = 1;
+            musicStatus = OFF;
             musicOnOff[OFF].SetActive(true);
             musicOnOff[ON].SetActive(false);
             musicSource.clip = null;
@@ -383,7 +383,7 @@ public class MainMenuScript : MonoBehaviour
         else
         {
             PlayerPrefs.SetInt("Music", ON);
-            musicStatus = 0;
+            musicStatus = ON;
             musicOnOff[OFF].SetActive(false);
             musicOnOff[ON].SetActive(true);
             musicSource.clip = bgMusic;
