@@ -1264,13 +1264,12 @@ public class MainMenuScript : MonoBehaviour
         switch (currentState)
         {
             case MainMenuState.LoadingScreen:
-                float number = counter;
                 GUI.DrawTexture(new Rect(0, Screen.height * 0.9f, Screen.width, Screen.height * 0.1f), blackBG);
                 // The truck is drawn before the blue fill, so the fill is layered over it where
                 // they overlap. The truck is 10% of the screen wide, so at counter near 100 it
                 // extends past the right edge.
-                GUI.DrawTexture(new Rect(((number / 100) * Screen.width), Screen.height * 0.9f, Screen.width * 0.1f, Screen.height * 0.1f), truck);
-                GUI.DrawTexture(new Rect(0, Screen.height * 0.9f, ((number / 100) * Screen.width), Screen.height * 0.1f), blueBG);
+                GUI.DrawTexture(new Rect(((counter / 100) * Screen.width), Screen.height * 0.9f, Screen.width * 0.1f, Screen.height * 0.1f), truck);
+                GUI.DrawTexture(new Rect(0, Screen.height * 0.9f, ((counter / 100) * Screen.width), Screen.height * 0.1f), blueBG);
                 break;
             default:
                 break;
