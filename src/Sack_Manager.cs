@@ -47,7 +47,7 @@ public class Sack_Manager : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             Barallel[Counter].transform.parent = Parent_pos[Counter].transform;
-            Barallel[Counter].transform.position = new Vector3(Parent_pos[Counter].position.x, Parent_pos[Counter].position.y, Parent_pos[Counter].position.z);
+            Barallel[Counter].transform.position = Parent_pos[Counter].position;
             Barallel[Counter].transform.rotation = Parent_pos[Counter].rotation;
         }
     }
@@ -129,7 +129,7 @@ public class Sack_Manager : MonoBehaviour
         Source.PlayOneShot(Clip);
         Barallel[Counter].AddComponent<Rigidbody>().velocity = Projectile.TransformDirection(Vector3.forward * 2);
         Barallel[Counter].transform.parent = Parent_pos[Counter].transform;
-        Barallel[Counter].transform.position = new Vector3(Parent_pos[Counter].position.x, Parent_pos[Counter].position.y, Parent_pos[Counter].position.z);
+        Barallel[Counter].transform.position = Parent_pos[Counter].position;
         Barallel[Counter].transform.rotation = Parent_pos[Counter].rotation;
         Destroy(Barallel[Counter].GetComponent<Rigidbody>());
         Counter = Counter + 1;
